@@ -51,6 +51,7 @@ public class AdVedioCallBack : MonoBehaviour {
 			yield return 0;
 		}
 		Debug.Log("+++ Show Delay Ad after " + delayTime + " seconds");
+		Evledex4Unity.Instance.ShowFullScreenAd(adNumber);
 	}
 	
 	public void ShowDelayFullScreen(string adNumber) {
