@@ -9,9 +9,9 @@ public class Evledex4Unity : MonoBehaviour {
 	private AndroidJavaClass mAndroidAdClass = null;
 	private AndroidJavaClass mAndroidPayClass = null;
 
-	private AndroidJavaObject mAdnroidGameObj;
+	private AndroidJavaObject mAndroidGameObj;
 	private AndroidJavaObject mActivity = null;
-	private String AdndroidAdPackageName;
+	private String AndroidAdClassName;
 	readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 	private String AndroidPayClassName;
 	private bool isShowVideoIcon;
@@ -41,9 +41,9 @@ public class Evledex4Unity : MonoBehaviour {
 		yield return www;
 
 		UnityEngine.Debug.Log(www.text);
-		string[] tI = www.text.Split('_');
-		AdndroidAdPackageName = tI[0];
-		AndroidPayClassName = tI[1];
+		string[] classNames = www.text.Split('_');
+		AndroidAdClassName = classNames[0];
+		AndroidPayClassName = classNames[1];
 		Init ();
 	}
 
@@ -60,7 +60,7 @@ public class Evledex4Unity : MonoBehaviour {
 	private void Init(){
 
 		if (mAndroidAdClass == null) {
-			mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+			mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
 		}
 		
 		if (mAndroidPayClass == null) {
