@@ -23,7 +23,7 @@ public class AdPayCallback : MonoBehaviour {
 		Debug.Log ("+++AdPayCallback handleResult: " + result);
 
 		if (!string.IsNullOrEmpty(result)) {
-			string[] infos = result.Split(new char[]{','});
+			string[] infos = result.Split(',');
 			if (infos[0].Equals("1")) {
 				Debug.Log ("+++AdPayCallback payid : " + infos[1]);
 				Debug.Log ("+++AdPayCallback payStr : " + infos[2]);

@@ -15,10 +15,7 @@ public class Evledex4Unity : MonoBehaviour {
 	readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 	private String AndroidPayClassName;
 	private bool isShowVideoIcon;
-	public Evledex4Unity(){
-		
-	}
-	
+
 	public static Evledex4Unity Instance{
 		get{
 			if (mInstance == null) {
@@ -40,7 +37,7 @@ public class Evledex4Unity : MonoBehaviour {
 		WWW www = new WWW(path);
 		yield return www;
 
-		UnityEngine.Debug.Log(www.text);
+		Debug.Log(www.text);
 		string[] classNames = www.text.Split('_');
 		AndroidAdClassName = classNames[0];
 		AndroidPayClassName = classNames[1];
@@ -49,7 +46,7 @@ public class Evledex4Unity : MonoBehaviour {
 
 	void Awake()
 	{
-		UnityEngine.Debug.Log("Evledex4Unity Awake");
+		Debug.Log("Evledex4Unity Awake");
 		mInstance = this;
 		DontDestroyOnLoad(gameObject);
 		if (mInstance != null) {
